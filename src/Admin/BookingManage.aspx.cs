@@ -95,7 +95,7 @@ namespace BraviRa.Admin
             Booking booking = bookingHandler.GetBookingByBookingID(bookingID);
             // Approve and cancel are enabled only while the booking awaits checking. Any other
             // status disables both.
-            if (booking.Status == (int)BookingStatusEnum.WaitingForCheck)
+            if (booking.Status == (int)BookingStatusEnum.NewlyBooked)
             {
                 btnCancelBooking.Enabled = true;
                 btnCheckBooking.Enabled = true;
@@ -123,7 +123,7 @@ namespace BraviRa.Admin
             }
             if (e.CommandName == "cancel")
             {
-                bookingHandler.HandleTheBooking(bookingId, BookingStatusEnum.Checked, extraremark + "取消");
+                bookingHandler.HandleTheBooking(bookingId, BookingStatusEnum.Cancelled, extraremark + "取消");
             }
             // The detail is rebound first so the buttons and remark show the new status. The list
             // is then rebound.

@@ -6,7 +6,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using BraviRa.BLL;
-using BraviRa.DAL;
+using BraviRa.Models;
 using BraviRa.Components;
 
 namespace BraviRa.Admin

@@ -44,7 +44,7 @@ namespace BraviRa.BLL
             try
             {
                 //查找用户名和密码
-                Admin thisAdmin = db.Admins.Single(a=>a.AdminName ==adminName);
+                Models.Admin thisAdmin = db.Admins.Single(a=>a.AdminName ==adminName);
                 //返回密码匹配的结果
                 if (thisAdmin.AdminPassword == adminPassword)
                 {
@@ -69,7 +69,7 @@ namespace BraviRa.BLL
         public int RecordAdminLoginInfo(String adminName)
         {
 
-            Admin thisAdmin = db.Admins.Single(a => a.AdminName == adminName);
+            Models.Admin thisAdmin = db.Admins.Single(a => a.AdminName == adminName);
             thisAdmin.LastIP = HttpContext.Current.Request.UserHostAddress;
             thisAdmin.LastTime = DateTime.Now;
 
@@ -144,7 +144,7 @@ namespace BraviRa.BLL
         /// <summary>
         /// 返回当前的Admin
         /// </summary>
-        public static Admin GetCurrentAdmin()
+        public static Models.Admin GetCurrentAdmin()
         {
             string cookieAdminID = ReadCookieAdminID();
             if (cookieAdminID != null)
@@ -153,7 +153,7 @@ namespace BraviRa.BLL
 
                 int adminID = StringHelper.getNumFromString(cookieAdminID);
 
-                Admin currentAdmin = myDB.Admins.Where(a => a.AdminID == adminID).Single();
+                Models.Admin currentAdmin = myDB.Admins.Where(a => a.AdminID == adminID).Single();
 
                 return currentAdmin;
             }

@@ -26,8 +26,8 @@ namespace BraviRa.BLL
         }
 
         /// <summary>
-        /// Only items still in the NotPaid status can be removed. A soft delete keeps the row,
-        /// marks it UserDeleted and stamps ProcessDate. Returns false for a null item or any other
+        /// Only items still in the OnSale status can be removed. A soft delete keeps the row,
+        /// marks it Deleted and stamps ProcessDate. Returns false for a null item or any other
         /// status.
         /// </summary>
         public bool DeleteItem(Item itemToDel, bool isPhysicalDel)
@@ -40,7 +40,7 @@ namespace BraviRa.BLL
                 }
                 else
                 {
-                    itemToDel.Status = (int)ItemStatusEnum.UserDeleted;
+                    itemToDel.Status = (int)ItemStatusEnum.Deleted;
                     itemToDel.ProcessDate = DateTime.Now;
                 }
                 db.SubmitChanges();
@@ -91,7 +91,7 @@ namespace BraviRa.BLL
 
         public bool IfItemCanbeDelete(Item item)
         {
-            if (item.Status == (int)ItemStatusEnum.NotPaid)
+            if (item.Status == (int)ItemStatusEnum.OnSale)
                 return true;
             return false;
         }
@@ -138,7 +138,7 @@ namespace BraviRa.BLL
             item.AddTime = DateTime.Now;
             item.IsSecond = true;
             item.ProcessDate = DateTime.Now;
-            item.Status = (int)ItemStatusEnum.NotPaid;
+            item.Status = (int)ItemStatusEnum.OnSale;
             if (item.ItemInfoID > 0 && item.UserID >0)
             {
                 try
@@ -156,9 +156,9 @@ namespace BraviRa.BLL
         }
 
         /// <summary>
-        /// Each ID costs one query. IDs that are missing or not NotPaid are skipped and add nothing
-        /// to the total. A duplicate ID counts once, because the first pass sets it to Paid. For
-        /// example, prices 10 and 15 with one already Paid return 15.
+        /// Each ID costs one query. IDs that are missing or not OnSale are skipped and add nothing
+        /// to the total. A duplicate ID counts once, because the first pass sets it to InOrder. For
+        /// example, prices 10 and 15 with one already InOrder return 15.
         /// </summary>
         public decimal AddtoOrder(List<int> itemIdList,int orderID)
         {
@@ -167,9 +167,9 @@ namespace BraviRa.BLL
             foreach (int itemID in itemIdList)
             {
                 item = GetItemEntityByID(itemID);
-                if (item!=null && item.Status == (int)ItemStatusEnum.NotPaid)
+                if (item!=null && item.Status == (int)ItemStatusEnum.OnSale)
                 {
-                    item.Status = (int)ItemStatusEnum.Paid;
+                    item.Status = (int)ItemStatusEnum.InOrder;
                     item.OrderID = orderID;
                     item.ProcessDate = DateTime.Now;
                     total += item.Price;
@@ -181,7 +181,7 @@ namespace BraviRa.BLL
             return total;
         }
         /// <summary>
-        /// Lists every item of the user and totals the CostPrice of the KickedOut ones. Returns
+        /// Lists every item of the user and totals the CostPrice of the SoldOut ones. Returns
         /// null instead of an empty query when the user has no items.
         /// </summary>
         public IQueryable<ItemInCartModel> GetItemsForReturnProcess(int userID, out decimal moneyForReturn)
@@ -201,7 +201,7 @@ namespace BraviRa.BLL
             // Callers that enumerate the result again query the database again.
             foreach(var item in items)
             {
-                if(item.ItemStatusID == (int)ItemStatusEnum.KickedOut)
+                if(item.ItemStatusID == (int)ItemStatusEnum.SoldOut)
                     moneyForReturn += item.CostPrice;
             }
             return items.Count() > 0 ? items : null;
@@ -228,24 +228,24 @@ namespace BraviRa.BLL
 
         public void SetItemStatusToReturnBack(List<int> itemIDs)
         {
-            SetItemStatus(itemIDs, (int)ItemStatusEnum.NotPaid, (int)ItemStatusEnum.ReturnProcessing);
+            SetItemStatus(itemIDs, (int)ItemStatusEnum.OnSale, (int)ItemStatusEnum.GivenItemBack);
         }
         public void SetItemStautusToGiveMoneyBack(List<int> itemIDs)
         {
-            SetItemStatus(itemIDs, (int)ItemStatusEnum.KickedOut, (int)ItemStatusEnum.MoneyReturnProcessing);
+            SetItemStatus(itemIDs, (int)ItemStatusEnum.SoldOut, (int)ItemStatusEnum.PaidMoneyBack);
         }
         /// <summary>
-        /// Moves every KickedOut item of the user to MoneyReturnProcessing and saves them in one
+        /// Moves every SoldOut item of the user to PaidMoneyBack and saves them in one
         /// submit.
         /// </summary>
         public void SetItemStautusToGiveMoneyBack(int userID)
         {
             var items = from i in db.Items
-                        where i.UserID == userID && i.Status == (int)ItemStatusEnum.KickedOut
+                        where i.UserID == userID && i.Status == (int)ItemStatusEnum.SoldOut
                         select i;
             foreach(var item in items)
             {
-                item.Status = (int)ItemStatusEnum.MoneyReturnProcessing;
+                item.Status = (int)ItemStatusEnum.PaidMoneyBack;
                 item.ProcessDate = DateTime.Now;
             }
 

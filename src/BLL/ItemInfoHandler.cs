@@ -22,7 +22,7 @@ namespace BraviRa.BLL
         {
             // This counts through the entity's Items association rather than a new query on db, so
             // it uses whatever context loaded itemInfo.
-            int quantity = itemInfo.Items.Where(i => i.Status == (int)constant.ItemStatus.onSale).Count();
+            int quantity = itemInfo.Items.Where(i => i.Status == (int)ItemStatusEnum.OnSale).Count();
             return quantity;
         }
 
@@ -33,7 +33,7 @@ namespace BraviRa.BLL
         /// <returns></returns>
         public int GetOnSaleItemsQuantity(int itemInfoID)
         {
-            int quantity = db.Items.Where(i => (i.ItemInfoID == itemInfoID) && (i.Status == (int)constant.ItemStatus.onSale)).Count();
+            int quantity = db.Items.Where(i => (i.ItemInfoID == itemInfoID) && (i.Status == (int)ItemStatusEnum.OnSale)).Count();
             return quantity;
         }
 
@@ -342,9 +342,9 @@ namespace BraviRa.BLL
                 result = db.ItemInfos.Where(i =>(i.CategoryID==categoryID||i.Category.ParentID==categoryID)&& i.ItemName.Contains(searchQuery)).OrderByDescending(i => i.CategoryID).ThenByDescending(i => i.IsRecommanded).ThenByDescending(i => i.Items.Count);
             }
             // This filter is applied after ordering and still keeps that order. Type-mellevoBook
-            // records stay only while at least one copy is on sale; sourceBook records stay
+            // records stay only while at least one copy is on sale; SecondBook records stay
             // whatever their copies' status. Records of any other type are always dropped.
-            result = result.Where(i => (i.Type == (int)constant.ItemInfoType.mellevoBook && i.Items.Where(item => item.Status == (int)constant.ItemStatus.onSale).Count() > 0) || i.Type == (int)constant.ItemInfoType.sourceBook);
+            result = result.Where(i => (i.Type == (int)ItemInfoType.SecondItem && i.Items.Where(item => item.Status == (int)ItemStatusEnum.OnSale).Count() > 0) || i.Type == (int)ItemInfoType.SecondBook);
             IQueryable<ItemInfoInIxletorModel> returnResult = result.Select(i => new ItemInfoInIxletorModel(i));
             // The count is taken before paging, so returnNum is the total number of matches, not
             // the size of the page returned.

@@ -87,10 +87,10 @@ namespace BraviRa.BLL
         public void GetMoneyStatistic(DateTime? fromDate, out decimal moneyReturned, out decimal moneyToReturn, out decimal allCost, out decimal revenue, out decimal income)
         {
             var items = from i in db.Items
-                        where i.Status == (int)ItemStatusEnum.finished
+                        where i.Status == (int)ItemStatusEnum.PaidMoneyBack
                         select i;
             var orders = from o in db.Orders
-                         where o.Status == (int)OrderStatusEnum.finished
+                         where o.Status == (int)OrderStatusEnum.MoneyReceived
                          select o;
             // Only a start date filters the money figures; there is no end bound here, unlike the
             // count methods.

@@ -30,17 +30,17 @@ namespace BraviRa.Models
             {
                 switch (statusCode)
                 {
-                    case (int)ItemStatusEnum.onSell:
+                    case (int)ItemStatusEnum.OnSale:
                         return "待售中";
-                    case (int)ItemStatusEnum.lockInOrder:
+                    case (int)ItemStatusEnum.InOrder:
                         return "在未完成的订单中";
-                    case (int)ItemStatusEnum.sold:
+                    case (int)ItemStatusEnum.SoldOut:
                         return "已卖出，未还款";
-                    case (int)ItemStatusEnum.soldAndPaidBack:
+                    case (int)ItemStatusEnum.PaidMoneyBack:
                         return "已卖出，已还款";
-                    case (int)ItemStatusEnum.paidBack:
+                    case (int)ItemStatusEnum.GivenItemBack:
                         return "未卖出，已退还";
-                    case (int)ItemStatusEnum.deleted:
+                    case (int)ItemStatusEnum.Deleted:
                         return "删除";
                 }
             }
@@ -49,15 +49,15 @@ namespace BraviRa.Models
             {
                 switch (statusCode)
                 {
-                    case (int)OrderStatusEnum.orderNew:
+                    case (int)OrderStatusEnum.NewlyAdded:
                         return "未付款未处理";
-                    case (int)OrderStatusEnum.confirmed:
+                    case (int)OrderStatusEnum.AdminChecked:
                         return "管理员已检查";
-                    case (int)OrderStatusEnum.sent:
+                    case (int)OrderStatusEnum.Sending:
                         return "已发送";
-                    case (int)OrderStatusEnum.bargin:
+                    case (int)OrderStatusEnum.MoneyReceived:
                         return "交易已完成";
-                    case (int)OrderStatusEnum.deleted:
+                    case (int)OrderStatusEnum.Cancelled:
                         return "已作废";
                 }
             }
@@ -66,13 +66,13 @@ namespace BraviRa.Models
             {
                 switch (statusCode)
                 {
-                    case (int)BookingStatusEnum.newBooking:
+                    case (int)BookingStatusEnum.NewlyBooked:
                         return "未处理新预约";
-                    case (int)BookingStatusEnum.conmirmed:
+                    case (int)BookingStatusEnum.Checked:
                         return "审核过";
-                    case (int)BookingStatusEnum.deleted:
+                    case (int)BookingStatusEnum.Cancelled:
                         return "已作废";
-                    case (int)BookingStatusEnum.expired:
+                    case (int)BookingStatusEnum.CheckedAndExpired:
                         return "审核后过期";
                 }
             }
@@ -81,9 +81,9 @@ namespace BraviRa.Models
             {
                 switch (statusCode)
                 {
-                    case (int)ItemInfoType.book:
+                    case (int)ItemInfoType.SecondBook:
                         return "二手书";
-                    case (int)ItemInfoType.item:
+                    case (int)ItemInfoType.SecondItem:
                         return "二手物品";
                 }
             }

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
 using BraviRa.BLL;
-using BraviRa.Model;
+using BraviRa.Models;
 using BraviRa.Components;
 
 
