@@ -16,6 +16,10 @@ namespace BraviRa.Models
 
         private static readonly MappingSource mappingSource = new AttributeMappingSource();
 
+        private static readonly ConnectionStringSettings settings = ConfigurationManager.ConnectionStrings[ConnectionStringName];
+
+        private static readonly DbProviderFactory factory = DbProviderFactories.GetFactory(settings.ProviderName);
+
         public BraviRaDataContext() : base(CreateConnection(), mappingSource) { }
 
         /// <summary>
@@ -23,8 +27,7 @@ namespace BraviRa.Models
         /// </summary>
         public static DbConnection CreateConnection()
         {
-            ConnectionStringSettings settings = ConfigurationManager.ConnectionStrings[ConnectionStringName];
-            DbConnection connection = DbProviderFactories.GetFactory(settings.ProviderName).CreateConnection();
+            DbConnection connection = factory.CreateConnection();
             connection.ConnectionString = settings.ConnectionString;
             return connection;
         }
