@@ -5,6 +5,7 @@ namespace BraviRa.Ixletor
     using BraviRa.BLL;
     using BraviRa.Components;
     using System.Collections.Generic;
+    using System.Linq;
 
     /// <summary>
     /// 按分类及关键词显示物品列表。
@@ -69,7 +70,7 @@ namespace BraviRa.Ixletor
             
             int count;
             //物品按分类及关键词列表
-            ListView1.DataSource = iih.Search(categoryID, searchQuery, skip, take, out count);
+            ListView1.DataSource = iih.Search(categoryID, searchQuery, skip, take, out count).ToList();
             ListView1.DataBind();
 
             lbItemInfoNumber.Text = count.ToString();
