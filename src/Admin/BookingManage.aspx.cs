@@ -54,7 +54,7 @@ namespace BraviRa.Admin
                                BookingDate = b.Addtime,
                                ProcessDate = b.CheckedTime
                            };
-            BookingListView.DataSource = bookings;
+            BookingListView.DataSource = bookings.ToList();
             BookingListView.DataBind();
         }
 

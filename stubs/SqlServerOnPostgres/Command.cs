@@ -1,5 +1,6 @@
 // Stand-in for SQL Server (not to be had here): a command whose T-SQL text is rewritten for
-// PostgreSQL before Npgsql runs it; bool parameters go in as 1/0, since bit columns are smallint.
+// PostgreSQL before Npgsql runs it; bool parameters go in as 1/0, since bit columns are smallint,
+// and a parameter left null goes in as NULL.
 using System.Data;
 using System.Data.Common;
 using Npgsql;
@@ -69,7 +70,9 @@ namespace SqlServerOnPostgres
             inner.CommandText = SqlRewriter.Rewrite(CommandText);
             foreach (NpgsqlParameter parameter in inner.Parameters)
             {
-                if (parameter.Value is bool)
+                if (parameter.Value == null)
+                    parameter.Value = System.DBNull.Value;
+                else if (parameter.Value is bool)
                     parameter.Value = (short)((bool)parameter.Value ? 1 : 0);
             }
         }

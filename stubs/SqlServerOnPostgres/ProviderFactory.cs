@@ -16,5 +16,10 @@ namespace SqlServerOnPostgres
         public override DbParameter CreateParameter() { return new NpgsqlParameter(); }
 
         public override DbConnectionStringBuilder CreateConnectionStringBuilder() { return new NpgsqlConnectionStringBuilder(); }
+
+        /// <summary>SqlDataSource fills its DataSet through this, with this provider's commands.</summary>
+        public override DbDataAdapter CreateDataAdapter() { return new DataAdapter(); }
     }
+
+    public sealed class DataAdapter : DbDataAdapter { }
 }

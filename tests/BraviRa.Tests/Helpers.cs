@@ -114,6 +114,23 @@ namespace BraviRa.Tests
             return Post(all);
         }
 
+        /// <summary>Clicks a link button or a command link by its text.</summary>
+        public HttpResponseMessage Click(string linkText, IDictionary<string, string> fields = null, int index = 0)
+        {
+            MatchCollection links = Regex.Matches(Html, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;([^&]*)&#39;\\)\"[^>]*>" + Regex.Escape(linkText) + "<");
+            Assert.True(links.Count > index, "no link " + linkText);
+            Match link = links[index];
+            Dictionary<string, string> all = new Dictionary<string, string>(fields ?? new Dictionary<string, string>());
+            all["__EVENTARGUMENT"] = link.Groups[2].Value;
+            return PostBack(link.Groups[1].Value, all);
+        }
+
+        /// <summary>The name of the input that now holds this value.</summary>
+        public string NameOfInputWithValue(string value)
+        {
+            return Regex.Matches(Html, "<input[^>]*>").Cast<Match>().Where(m => Attr(m.Value, "value") == value).Select(m => Attr(m.Value, "name")).First();
+        }
+
         /// <summary>The page's hidden, text and selected inputs, as the browser would send them.</summary>
         public Dictionary<string, string> Fields()
         {
@@ -155,7 +172,8 @@ namespace BraviRa.Tests
         {
             Html = response.Content.ReadAsStringAsync().Result;
             Url = response.RequestMessage.RequestUri;
-            Assert.DoesNotContain("exceptionMessage", Html);
+            Match error = Regex.Match(Html, "exceptionMessage\">([^<]*)<[^!]*<!--([^\n]*\n){8}");
+            Assert.False(error.Success, error.Value);
             return response;
         }
     }

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="BizDataDown.aspx.cs" Inherits="BraviRa.Admin.BizDataDown" %>
