@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using BraviRa.Models;
 using System.Web.UI;
 using BraviRa.BLL;
@@ -33,7 +34,7 @@ namespace BraviRa.Admin
             if (userKeyWord.Length != 0)
             {
                 var list = userHandler.GetUserList(userKeyWord);
-                UserListView.DataSource = list;
+                UserListView.DataSource = list.ToList();
                 UserListView.DataBind();
                 UserListView.Visible = true;
             }
@@ -58,7 +59,7 @@ namespace BraviRa.Admin
             newUser.UserName = ((TextBox)e.Item.FindControl("UserNameTextBox")).Text.Trim();
             if (userHandler.InsertUser(newUser) != 0)
             {
-                UserListView.DataSource = userHandler.GetUserList(newUser.UserID.ToString());
+                UserListView.DataSource = userHandler.GetUserList(newUser.UserID.ToString()).ToList();
                 UserListView.DataBind();
                 lbNotice.Text = "用户新建成功";
             }
@@ -85,7 +86,7 @@ namespace BraviRa.Admin
             if (userHandler.UpdateUser(newUser) != 0)
             {
                 UserListView.EditIndex = -1;
-                UserListView.DataSource = userHandler.GetUserList(newUser.UserID.ToString());
+                UserListView.DataSource = userHandler.GetUserList(newUser.UserID.ToString()).ToList();
                 UserListView.DataBind();
                 lbNotice.Text = "用户修改成功";
             }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI.WebControls;
 using BraviRa.Models;
@@ -24,12 +25,12 @@ namespace BraviRa.BLL
         /// <summary>
         /// 用户的订单，最新的在前；status为-1表示全部状态
         /// </summary>
-        public IQueryable<Order> GetOrdersByUserID(int userID, int status)
+        public List<Order> GetOrdersByUserID(int userID, int status)
         {
             var orders = db.Orders.Where(o => o.UserID == userID);
             if (status != -1)
                 orders = orders.Where(o => o.Status == status);
-            return orders.OrderByDescending(o => o.OrderDate);
+            return orders.OrderByDescending(o => o.OrderDate).ToList();
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -90,22 +91,22 @@ namespace BraviRa.Admin.UserControl
                 {
                     // The second-hand flag is true only when the first radio option is selected;
                     // any other choice passes false.
-                    ItemListView.DataSource = itemHandler.GetItems(null, this.ItemInfoID, BraviRa.Components.StringHelper.getNumFromString(ItemStatusList.SelectedValue), RadioButtonIsSecond.Items[0].Selected);
+                    ItemListView.DataSource = itemHandler.GetItems(null, this.ItemInfoID, BraviRa.Components.StringHelper.getNumFromString(ItemStatusList.SelectedValue), RadioButtonIsSecond.Items[0].Selected).ToList();
                 }
                 else
                 {
-                    ItemListView.DataSource = itemHandler.GetItems(null, this.ItemInfoID, null, RadioButtonIsSecond.Items[0].Selected);
+                    ItemListView.DataSource = itemHandler.GetItems(null, this.ItemInfoID, null, RadioButtonIsSecond.Items[0].Selected).ToList();
                 }
             }
             else
             {
                 if (BraviRa.Components.StringHelper.getNumFromString(ItemStatusList.SelectedValue) != -1)
                 {
-                    ItemListView.DataSource = itemHandler.GetItems(this.UserID, null, BraviRa.Components.StringHelper.getNumFromString(ItemStatusList.SelectedValue), RadioButtonIsSecond.Items[0].Selected);
+                    ItemListView.DataSource = itemHandler.GetItems(this.UserID, null, BraviRa.Components.StringHelper.getNumFromString(ItemStatusList.SelectedValue), RadioButtonIsSecond.Items[0].Selected).ToList();
                 }
                 else
                 {
-                    ItemListView.DataSource = itemHandler.GetItems(this.UserID, null, null, RadioButtonIsSecond.Items[0].Selected);
+                    ItemListView.DataSource = itemHandler.GetItems(this.UserID, null, null, RadioButtonIsSecond.Items[0].Selected).ToList();
                 }
             }
             ItemListView.DataBind();
