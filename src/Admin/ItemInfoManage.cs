@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -81,13 +82,13 @@ namespace BraviRa.Admin
 
         protected void BindDataByCateID(int cateID)
         {
-            ItemInfoListView.DataSource = itemInfoHandler.GetItemInfoListByCateID(cateID);
+            ItemInfoListView.DataSource = itemInfoHandler.GetItemInfoListByCateID(cateID).ToList();
             ItemInfoListView.DataBind();
         }
 
         protected void BindDataBySearch(string query)
         {
-            ItemInfoListView.DataSource = itemInfoHandler.GetItemInfoListBySearch(query);
+            ItemInfoListView.DataSource = itemInfoHandler.GetItemInfoListBySearch(query).ToList();
             ItemInfoListView.DataBind();
         }
 
