@@ -14,10 +14,7 @@ namespace BraviRa.Tests
 
         private static Dictionary<string, string> Form(params string[] pairs)
         {
-            Dictionary<string, string> form = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2)
-                form[Content + pairs[i]] = pairs[i + 1];
-            return form;
+            return Browser.Form(Content, pairs);
         }
 
         [Fact]

@@ -4,20 +4,13 @@ using System.Text.RegularExpressions;
 using BraviRa.BLL;
 using BraviRa.Models;
 using Xunit;
+using static BraviRa.Tests.Browser;
 
 namespace BraviRa.Tests
 {
     public class ConsignmentTests
     {
         private const string Content = "ctl00$ContentPlaceHolder1$", Wizard = Content + "Wizard1$", Picker = Wizard + "QuickAddandSelectUser1$";
-
-        private static Dictionary<string, string> Form(string prefix, params string[] pairs)
-        {
-            Dictionary<string, string> form = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2)
-                form[prefix + pairs[i]] = pairs[i + 1];
-            return form;
-        }
 
         private static void PickSeller(Browser browser, User seller)
         {

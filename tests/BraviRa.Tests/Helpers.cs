@@ -114,6 +114,15 @@ namespace BraviRa.Tests
             return Post(all);
         }
 
+        /// <summary>Form fields from name and value pairs, each name after the prefix.</summary>
+        public static Dictionary<string, string> Form(string prefix, params string[] pairs)
+        {
+            Dictionary<string, string> form = new Dictionary<string, string>();
+            for (int i = 0; i < pairs.Length; i += 2)
+                form[prefix + pairs[i]] = pairs[i + 1];
+            return form;
+        }
+
         /// <summary>Clicks a link button or a command link by its text.</summary>
         public HttpResponseMessage Click(string linkText, IDictionary<string, string> fields = null, int index = 0)
         {
