@@ -84,10 +84,14 @@ CONF
 }
 
 stop_site() {
-    local run=/tmp/bravira-$1
-    [ -f "$run/nginx.pid" ] && kill "$(cat "$run/nginx.pid")" 2>/dev/null || true
-    [ -f "$run/fastcgi.pid" ] && kill "$(cat "$run/fastcgi.pid")" 2>/dev/null || true
-    rm -f "$run/nginx.pid" "$run/fastcgi.pid"
+    local run=/tmp/bravira-$1 pid
+    for f in "$run/nginx.pid" "$run/fastcgi.pid"; do
+        [ -f "$f" ] || continue
+        pid=$(cat "$f")
+        kill "$pid" 2>/dev/null || true
+        for _ in $(seq 1 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
+        rm -f "$f"
+    done
 }
 
 if [ "${BASH_SOURCE[0]}" = "$0" ]; then
