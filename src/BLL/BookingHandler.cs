@@ -52,16 +52,8 @@ namespace BraviRa.BLL
         /// </summary>
         public IEnumerable<BookingDetailItem> GetBookingDetailIteminfoList(int bookingID, out decimal totalPrice, out string remarks)
         {
-            List<BookingDetailItem> list = (from bi in db.Booking_ItemInfos
-                                            where bi.BookingID == bookingID
-                                            select new BookingDetailItem
-                                            {
-                                                ItemInfoID = bi.ItemInfoID,
-                                                ItemInfoName = bi.ItemInfo.ItemName,
-                                                Quantity = bi.Quantity,
-                                                UnitPrice = bi.ItemInfo.SecondPrice,
-                                                SubTotalPrice = bi.ItemInfo.SecondPrice * bi.Quantity
-                                            }).ToList();
+            List<BookingDetailItem> list = db.Booking_ItemInfos.Where(bi => bi.BookingID == bookingID).ToList()
+                .Select(bi => new BookingDetailItem(bi.ItemInfoID, bi.Quantity)).ToList();
             totalPrice = list.Sum(d => d.SubTotalPrice);
             Booking booking = GetBookingByBookingID(bookingID);
             remarks = booking == null ? null : booking.Remarks;

@@ -1,14 +1,10 @@
 namespace BraviRa.Models
 {
     /// <summary>
-    /// 预约单中一种物品的明细
+    /// 预约单中一种物品的明细，与预订车中的一行相同
     /// </summary>
-    public class BookingDetailItem
+    public class BookingDetailItem : ItemInfoInBookingCartModel
     {
-        public int ItemInfoID { get; set; }
-        public string ItemInfoName { get; set; }
-        public int Quantity { get; set; }
-        public decimal UnitPrice { get; set; }
-        public decimal SubTotalPrice { get; set; }
+        public BookingDetailItem(int itemInfoID, int quantity) : base(itemInfoID, quantity) { }
     }
 }
