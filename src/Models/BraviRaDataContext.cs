@@ -12,7 +12,7 @@ namespace BraviRa.Models
     /// </summary>
     public class BraviRaDataContext : DataContext
     {
-        public const string ConnectionStringName = "BraviRaConnectionString";
+        private const string ConnectionStringName = "BraviRaConnectionString";
 
         private static readonly MappingSource mappingSource = new AttributeMappingSource();
 
@@ -25,7 +25,7 @@ namespace BraviRa.Models
         /// <summary>
         /// 根据连接字符串设置中的 providerName，通过 DbProviderFactories 创建连接
         /// </summary>
-        public static DbConnection CreateConnection()
+        private static DbConnection CreateConnection()
         {
             DbConnection connection = factory.CreateConnection();
             connection.ConnectionString = settings.ConnectionString;
@@ -82,7 +82,6 @@ namespace BraviRa.Models
     public class Booking
     {
         private EntityRef<User> _User;
-        private EntitySet<Booking_ItemInfo> _Booking_ItemInfos = new EntitySet<Booking_ItemInfo>();
 
         [Column(IsPrimaryKey = true, IsDbGenerated = true)] public int ID { get; set; }
         [Column] public int UserID { get; set; }
@@ -93,16 +92,12 @@ namespace BraviRa.Models
 
         [Association(Storage = "_User", ThisKey = "UserID", OtherKey = "UserID", IsForeignKey = true)]
         public User User { get { return _User.Entity; } set { _User.Entity = value; } }
-
-        [Association(Storage = "_Booking_ItemInfos", ThisKey = "ID", OtherKey = "BookingID")]
-        public EntitySet<Booking_ItemInfo> Booking_ItemInfos { get { return _Booking_ItemInfos; } set { _Booking_ItemInfos.Assign(value); } }
     }
 
     [Table(Name = "Booking_ItemInfo")]
     public class Booking_ItemInfo
     {
         private EntityRef<Booking> _Booking;
-        private EntityRef<ItemInfo> _ItemInfo;
 
         [Column(IsPrimaryKey = true, IsDbGenerated = true)] public int ID { get; set; }
         [Column] public int BookingID { get; set; }
@@ -111,9 +106,6 @@ namespace BraviRa.Models
 
         [Association(Storage = "_Booking", ThisKey = "BookingID", OtherKey = "ID", IsForeignKey = true)]
         public Booking Booking { get { return _Booking.Entity; } set { _Booking.Entity = value; } }
-
-        [Association(Storage = "_ItemInfo", ThisKey = "ItemInfoID", OtherKey = "ItemInfoID", IsForeignKey = true)]
-        public ItemInfo ItemInfo { get { return _ItemInfo.Entity; } set { _ItemInfo.Entity = value; } }
     }
 
     [Table(Name = "Category")]
