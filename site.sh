@@ -64,7 +64,7 @@ http {
             index Default.aspx;
             fastcgi_pass 127.0.0.1:$((port + 1000));
             include /etc/nginx/fastcgi_params;
-            fastcgi_param PATH_INFO "";
+            fastcgi_param PATH_INFO \$fastcgi_script_name;
             fastcgi_param HTTP_HOST \$host:\$server_port;
             fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
         }

@@ -69,6 +69,8 @@ namespace BraviRa.BLL
                 user.Phone = userToUpdate.Phone;
                 user.Remarks = userToUpdate.Remarks;
                 user.RoomNum = userToUpdate.RoomNum;
+                user.Birthday = userToUpdate.Birthday;
+                user.OriginalID = userToUpdate.OriginalID;
                 db.SubmitChanges();
                 return user.UserID;
             }

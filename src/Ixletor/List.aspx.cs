@@ -36,7 +36,7 @@ namespace BraviRa.Ixletor
                 // 显示相应栏目的描述信息
                 BindNoticeInfo(CategoryID);
                 // 绑定物品的数据
-                BindItemsData(CategoryID, SearchQuery, DataPager1.StartRowIndex, DataPager1.PageSize);
+                BindItemsData(CategoryID, SearchQuery, 0, 0);
             }
         }
 
@@ -78,7 +78,7 @@ namespace BraviRa.Ixletor
 
         protected void ListView1_OnPagePropertiesChanged(object sender, EventArgs e)
         {
-            BindItemsData(CategoryID, SearchQuery, DataPager1.StartRowIndex, DataPager1.PageSize);
+            BindItemsData(CategoryID, SearchQuery, 0, 0);
         }
     }
 }

@@ -76,10 +76,12 @@ namespace BraviRa.Tests
 
             browser.Get("Admin/UserDetail.aspx?ID=" + id);
             Assert.Contains("value=\"" + account + "\"", browser.Html);
-            browser.Post(Form("tbPhone", "13700000000", "ListCollege", "2"), Content + "btnSubmit");
+            browser.Post(Form("tbPhone", "13700000000", "ListCollege", "2", "tbBirthDay", "19991231", "tbOriginalID", "原42"), Content + "btnSubmit");
             Assert.Equal("修改成功", browser.Text("lbNotice"));
             Assert.Equal("13700000000", Stored(id).Phone);
             Assert.Equal(2, Stored(id).CollegeID);
+            Assert.Equal(new DateTime(1999, 12, 31), Stored(id).Birthday);
+            Assert.Equal("原42", Stored(id).OriginalID);
 
             browser.Get("Admin/UserDetail.aspx?ID=" + int.MaxValue);
             Assert.EndsWith("/Admin/Error.aspx", browser.Url.AbsolutePath);

@@ -44,19 +44,23 @@ namespace BraviRa.Tests
         }
 
         [Fact]
-        public void CategoryListShowsTheCategoryWithItsChildrensItems()
+        public void CategoryListShowsTheCategoryWithItsChildrensItemsTwentyToAPage()
         {
             Category parent = Data.Category("列表");
             Category child = Data.Category("子类", parent.CategoryID);
-            ItemInfo own = Data.ItemInfo(parent.CategoryID, Data.Unique("本类书"), ItemInfoType.SecondBook);
-            ItemInfo childs = Data.ItemInfo(child.CategoryID, Data.Unique("子类书"), ItemInfoType.SecondBook);
+            List<ItemInfo> infos = Enumerable.Range(0, 24).Select(i => Data.ItemInfo(parent.CategoryID, Data.Unique("本类书"), ItemInfoType.SecondBook)).ToList();
+            infos.Add(Data.ItemInfo(child.CategoryID, Data.Unique("子类书"), ItemInfoType.SecondBook));
 
             Browser browser = new Browser();
             browser.Get("Ixletor/list.aspx?id=" + parent.CategoryID);
             Assert.Equal(parent.CategoryName, browser.Text("lbCategoryName"));
-            Assert.Equal("2", browser.Text("lbItemInfoNumber"));
-            Assert.Contains("Detail.aspx?id=" + own.ItemInfoID + "'>" + own.ItemName, browser.Html);
-            Assert.Contains("Detail.aspx?id=" + childs.ItemInfoID + "'>" + childs.ItemName, browser.Html);
+            Assert.Equal("25", browser.Text("lbItemInfoNumber"));
+            List<string> shown = Regex.Matches(browser.Html, "Detail.aspx\\?id=\\d+'>[^<]*").Cast<Match>().Select(m => m.Value).ToList();
+            Assert.Equal(20, shown.Count);
+            browser.Click("Next");
+            Assert.Equal("25", browser.Text("lbItemInfoNumber"));
+            shown.AddRange(Regex.Matches(browser.Html, "Detail.aspx\\?id=\\d+'>[^<]*").Cast<Match>().Select(m => m.Value));
+            Assert.Equal(infos.Select(i => "Detail.aspx?id=" + i.ItemInfoID + "'>" + i.ItemName).OrderBy(l => l), shown.OrderBy(l => l));
 
             browser.Get("Ixletor/list.aspx?id=" + int.MaxValue);
             Assert.Equal("所有类别", browser.Text("lbCategoryName"));
@@ -114,9 +118,10 @@ namespace BraviRa.Tests
         }
 
         [Fact]
-        public void LoginSetsTheCookieAndGoesToTheLocalPathAndLogoutClearsIt()
+        public void LoginSetsTheCookieAndGoesToTheLocalPathAndLogoutClearsItOnThePage()
         {
             User user = Data.User("登录");
+            ItemInfo info = Data.ItemInfo(Data.Category("登录").CategoryID, Data.Unique("登录书"), ItemInfoType.SecondBook);
             Browser wrong = LoggedIn(new User { AccountName = user.AccountName, AccountPassword = "wrong" });
             Assert.Contains("lbForgetPwd", wrong.Html);
             Assert.Null(LoginCookie(wrong));
@@ -126,7 +131,9 @@ namespace BraviRa.Tests
             Assert.Equal(user.UserName, browser.Text("lbUserName"));
             Assert.True(LoginCookie(browser).Expires == DateTime.MinValue);
 
+            browser.Get("Ixletor/Detail.aspx?id=" + info.ItemInfoID);
             browser.PostBack("ctl00$LinkButton1");
+            Assert.Equal("/Ixletor/Detail.aspx?id=" + info.ItemInfoID, browser.Url.PathAndQuery);
             Assert.Null(LoginCookie(browser));
             Assert.Contains("LoginHref", browser.Html);
 
