@@ -31,8 +31,8 @@ namespace BraviRa.Admin
             this.lbSeletedID.Text = this.CateList.SelectedValue;
             this.lbNotice.Text = "已选中";
             this.lbSeletedCateName.Text = this.CateList.SelectedItem.Text;
-            lbSeletedCateName.Text = categoryHandler.
-                GetCateNamebyID(StringHelper.getNumFromString(this.CateList.SelectedValue));
+            lbSeletedCateName.Text = Server.HtmlEncode(categoryHandler.
+                GetCateNamebyID(StringHelper.getNumFromString(this.CateList.SelectedValue)));
             this.DetailsView1.DataBind();
 
         }

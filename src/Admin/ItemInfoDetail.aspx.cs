@@ -171,6 +171,7 @@ namespace BraviRa.Admin
                 Models.ItemInfo item = itemInfoHandler.GetItemInfoByID(id);
                 if (item != null)
                 {
+                    lbActionInfo.Text = "修改商品详细信息";
                     lbItemInfoID.Text = item.ItemInfoID.ToString();
                     tbAuthor.Text = item.Author;
                     // Setting SelectedValue needs the category list already bound, which is why

@@ -24,7 +24,7 @@
             <tr>
                 <td><a href='ItemInfoDetail.aspx?id=<%# Eval("ItemInfoID") %>'><%# Eval("ItemInfoID") %></a></td>
                 <td><%# Server.HtmlEncode((string)Eval("ItemName")) %></td>
-                <td><%# ConvertCateIDtoName(Eval("CategoryID")) %></td>
+                <td><%# Server.HtmlEncode(ConvertCateIDtoName(Eval("CategoryID"))) %></td>
                 <td><%# Server.HtmlEncode((string)Eval("ISBN")) %></td>
                 <td><%# Server.HtmlEncode((string)Eval("Author")) %></td>
                 <td><%# Server.HtmlEncode((string)Eval("Publisher")) %></td>

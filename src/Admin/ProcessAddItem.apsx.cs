@@ -84,7 +84,8 @@ namespace BraviRa.Admin
         protected void BindNoticeInform()
         {
             // Enables the final add button once both a seller and a description are chosen. It
-            // never disables it here; btnAddItem_Click does that after success.
+            // never disables it here; btnAddItem_Click does that after success, and
+            // PrepareForProcess when the selection is cleared.
             bool userIsSelected = false, itemInfoIsSeledted = false;
 
             //检查用户是否被选中
@@ -374,6 +375,7 @@ namespace BraviRa.Admin
             {
                 this.lbNewItemID.Text = newItemID.ToString();
                 this.panelFinishNotice.Visible = true;
+                this.btnRollBack.Enabled = true;
 
                 // Disabled after success so a second click cannot list the same item twice.
                 this.btnAddItem.Enabled = false;
@@ -381,6 +383,7 @@ namespace BraviRa.Admin
             else
             {
                 this.lbNewItemID.Text = "出错";
+                this.btnRollBack.Enabled = false;
             }
         }
         //最后一步处理完毕
@@ -388,7 +391,7 @@ namespace BraviRa.Admin
         protected void btnRollBack_Click(object sender, EventArgs e)
         {
             // The ID is read from the label that shows the new item. After a failed insert it
-            // holds non-numeric text.
+            // holds non-numeric text, and btnAddItem_Click disables this button.
             Item item = itemHandler.GetItemEntityByID(StringHelper.getNumFromString(this.lbNewItemID.Text));
             itemHandler.DeleteItem(item, true);
 
@@ -420,6 +423,7 @@ namespace BraviRa.Admin
             //清空域
             this.hfItemInfoID.Value = "";
             this.lbItemInfo.Text = "";
+            this.btnAddItem.Enabled = false;
 
             //删除通知信息
             this.panelFinishNotice.Visible = false;

@@ -15,7 +15,7 @@
                             <td><asp:CheckBox ID="CheckBoxSelect" runat="server" /></td>
                             <td><asp:Label ID="LabelItemID" runat="server" Text='<%# Eval("ItemID") %>' /></td>
                             <td><%# Server.HtmlEncode((string)Eval("ItemName")) %></td>
-                            <td><%# Eval("CategoryName") %></td>
+                            <td><%# Server.HtmlEncode((string)Eval("CategoryName")) %></td>
                             <td><%# BraviRa.BLL.ItemHandler.GetStatusName((int)Eval("ItemStatusID")) %></td>
                             <td><%# Eval("CostPrice", "{0:c}") %></td>
                         </tr>

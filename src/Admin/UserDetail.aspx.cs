@@ -137,6 +137,7 @@ namespace BraviRa.Admin
                 User activeUser = userHandler.GetUserByID(qq);
                 if (activeUser != null)
                 {
+                    this.lbActionInfo.Text = "修改用户信息";
                     this.lbUserID.Text = activeUser.UserID.ToString();
                     this.tbAccountName.Text = activeUser.AccountName;
                     this.tbAccountPassword.Text = activeUser.AccountPassword;

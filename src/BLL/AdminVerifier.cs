@@ -88,7 +88,7 @@ namespace BraviRa.BLL
         {
             DateTime issueDate = DateTime.Now;
             bool isPersistent = cookieSaveHours > 0;
-            DateTime expiration = isPersistent ? issueDate.AddHours(cookieSaveHours) : issueDate;
+            DateTime expiration = isPersistent ? issueDate.AddHours(cookieSaveHours) : issueDate.AddMinutes(HttpContext.Current.Session.Timeout);
             FormsAuthenticationTicket ticket = new FormsAuthenticationTicket(1, adminID.ToString(), issueDate, expiration, isPersistent, "");
             HttpCookie cookie = new HttpCookie(CookieName, FormsAuthentication.Encrypt(ticket));
             if (isPersistent)
@@ -108,7 +108,7 @@ namespace BraviRa.BLL
             try
             {
                 FormsAuthenticationTicket ticket = FormsAuthentication.Decrypt(cookie.Value);
-                if (ticket == null || (ticket.IsPersistent && ticket.Expired) || string.IsNullOrEmpty(ticket.Name))
+                if (ticket == null || ticket.Expired || string.IsNullOrEmpty(ticket.Name))
                     return null;
                 return ticket.Name;
             }

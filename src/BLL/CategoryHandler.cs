@@ -32,8 +32,7 @@ namespace BraviRa.BLL
         {
             foreach (Category subcate in GetChildCategoryList(cate))
             {
-                subcate.CategoryName = RenameForList(subcate.CategoryName, level);
-                list.Add(subcate);
+                list.Add(new Category { CategoryID = subcate.CategoryID, CategoryName = RenameForList(subcate.CategoryName, level) });
                 if (GetChildCategoryList(subcate).Count() > 0)
                     GetCateTree(subcate, list, level + 1);
             }
@@ -79,13 +78,12 @@ namespace BraviRa.BLL
             return cate.CategoryID;
         }
         /// <summary>
-        /// Returns 0 when the category has children. A missing ID yields the placeholder from
-        /// GetCateByID, which is passed to DeleteOnSubmit.
+        /// Returns 0 when the category has children or no category has the ID.
         /// </summary>
         public int DelCategory(int id)
         {
             Category cate = GetCateByID(id);
-            if (IfChildExists(id))
+            if (IfChildExists(id) || !ifSelfExists(id))
                 return 0;
             db.Categories.DeleteOnSubmit(cate);
             db.SubmitChanges();
@@ -102,11 +100,12 @@ namespace BraviRa.BLL
             return names;
         }
         /// <summary>
-        /// A name that is not found makes GetCateByName return null, and this line then throws.
+        /// A name that is not found returns 0.
         /// </summary>
         public int GetCateIDbyName(string cateName)
         {
-            return GetCateByName(cateName).CategoryID;
+            Category cate = GetCateByName(cateName);
+            return cate == null ? 0 : cate.CategoryID;
         }
         public string GetCateNamebyID(int id)
         {
@@ -190,7 +189,7 @@ namespace BraviRa.BLL
         }
         /// <summary>
         /// Renders at most three levels below the root. Deeper categories are left out. Names are
-        /// written into the HTML as they are, with no encoding.
+        /// HTML-encoded.
         /// </summary>
         private string GetHTMLCateTree(int rootCategoryID)
         {
@@ -201,19 +200,19 @@ namespace BraviRa.BLL
             IQueryable<Category> catelist = GetChildCategoryList(cate);
             foreach (var subcate in catelist)
             {
-                sb.Append("<div class=\"Module\"><div class=\"BoxHead\"><div class=\"IconMini CategoryTitle\"><a href=\"list.aspx?id=" + subcate.CategoryID.ToString() + "\">\r\n                                " + subcate.CategoryName + "</a></div></div><div class=\"BoxBody RedBorder\">");
+                sb.Append("<div class=\"Module\"><div class=\"BoxHead\"><div class=\"IconMini CategoryTitle\"><a href=\"list.aspx?id=" + subcate.CategoryID.ToString() + "\">\r\n                                " + HttpUtility.HtmlEncode(subcate.CategoryName) + "</a></div></div><div class=\"BoxBody RedBorder\">");
                 sb.Append("<ul>");
 
                 var subsubcatelist = GetChildCategoryList(subcate);
                 foreach (var subsubcate in subsubcatelist)
                 {
-                    sb.Append("<li><a href=\"list.aspx?id=" + subsubcate.CategoryID.ToString() + "\">" + subsubcate.CategoryName + "</a>");
+                    sb.Append("<li><a href=\"list.aspx?id=" + subsubcate.CategoryID.ToString() + "\">" + HttpUtility.HtmlEncode(subsubcate.CategoryName) + "</a>");
 
                     sb.Append("<ul>");
                     var subsubsubcatelist = GetChildCategoryList(subsubcate);
                     foreach (var subsubsubcate in subsubsubcatelist)
                     {
-                        sb.Append("<li><a href=\"list.aspx?id=" + subsubsubcate.CategoryID.ToString() + "\">" + subsubsubcate.CategoryName + "</a></li>");
+                        sb.Append("<li><a href=\"list.aspx?id=" + subsubsubcate.CategoryID.ToString() + "\">" + HttpUtility.HtmlEncode(subsubsubcate.CategoryName) + "</a></li>");
                     }
                     sb.Append("</ul>");
 

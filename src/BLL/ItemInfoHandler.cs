@@ -167,6 +167,8 @@ namespace BraviRa.BLL
         public int UpdateItemInfo(ItemInfo updatedItemInfo)
         {
             ItemInfo itemInfo = GetItemInfoByID(updatedItemInfo.ItemInfoID);
+            if (itemInfo == null)
+                return 0;
             itemInfo.Author = updatedItemInfo.Author;
             itemInfo.CategoryID = updatedItemInfo.CategoryID;
             // Prices are copied as given and are not recomputed from OriginalPrice, even when

@@ -104,14 +104,13 @@ namespace BraviRa.BLL
             allCost = 0;
             moneyToReturn = 0;
             revenue = 0;
-            // Sum over an empty set of non-nullable decimals throws in LINQ to SQL, so the outputs
-            // are zeroed first and any failure leaves them at zero, or at whatever was summed
-            // before the throw.
+            // The sums are taken as nullable, since a sum over no rows is NULL; an empty set counts
+            // as zero.
             try
             {
-                moneyReturned = items.Sum(i => i.CostPrice);
-                income = orders.Sum(o => o.Items.Sum(i => i.Price));
-                allCost = orders.Sum(o => o.Items.Sum(i => i.CostPrice));
+                moneyReturned = items.Sum(i => (decimal?)i.CostPrice) ?? 0;
+                income = orders.Sum(o => o.Items.Sum(i => (decimal?)i.Price)) ?? 0;
+                allCost = orders.Sum(o => o.Items.Sum(i => (decimal?)i.CostPrice)) ?? 0;
                 // Example: cost 120.00 of sold orders with 45.00 already refunded leaves 75.00
                 // still owed.
                 moneyToReturn = allCost - moneyReturned;

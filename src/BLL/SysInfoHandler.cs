@@ -41,6 +41,11 @@ namespace BraviRa.BLL
             bool result = true;
             BraviRaDataContext db = new BraviRaDataContext();
 
+            if (db.Users.Where(u => u.UserID == newInfo.AnonymousUserID).SingleOrDefault() == null)
+            {
+                return false;
+            }
+
             try
             {
                 SysInfo currentInfo = db.SysInfos.FirstOrDefault();
@@ -52,17 +57,12 @@ namespace BraviRa.BLL
                 currentInfo.AnonymousUserID = newInfo.AnonymousUserID;
 
                 db.SubmitChanges();
-
+                _defaultAnonymousUser = null;
             }
             catch
             {
                 result = false;
 
-            }
-
-            if (db.Users.Where(u => u.UserID == newInfo.AnonymousUserID).SingleOrDefault() == null)
-            {
-                result = false;
             }
 
             return result;

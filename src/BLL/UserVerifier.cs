@@ -27,7 +27,7 @@ namespace BraviRa.BLL
                 {
                     return 0;
                 }
-                if (ticket == null)
+                if (ticket == null || ticket.Expired)
                     return 0;
                 return StringHelper.getNumFromString(ticket.Name);
             }
@@ -74,7 +74,7 @@ namespace BraviRa.BLL
         {
             DateTime now = DateTime.Now;
             FormsAuthenticationTicket ticket = new FormsAuthenticationTicket(1, userID.ToString(), now,
-                cookieSaveDays > 0 ? now.AddDays(cookieSaveDays) : now, cookieSaveDays > 0, "");
+                cookieSaveDays > 0 ? now.AddDays(cookieSaveDays) : now.AddMinutes(HttpContext.Current.Session.Timeout), cookieSaveDays > 0, "");
             HttpCookie cookie = new HttpCookie(CookieName, FormsAuthentication.Encrypt(ticket));
             if(cookieSaveDays > 0)
                 cookie.Expires = DateTime.Now.AddDays(cookieSaveDays);

@@ -32,7 +32,7 @@ namespace BraviRa.Components
 
             // 生成Rss的XML文件
             XmlWriterSettings settings = new XmlWriterSettings();
-            settings.Encoding = Encoding.UTF8;
+            settings.Encoding = new UTF8Encoding(false);
             MemoryStream stream = new MemoryStream();
             XmlWriter w = XmlWriter.Create(stream, settings);
 

@@ -11,7 +11,7 @@
         <HeaderTemplate><ul class="Recommand"></HeaderTemplate>
         <ItemTemplate>
             <li><a href='Detail.aspx?id=<%# Eval("ItemInfoID") %>'><%# Server.HtmlEncode((string)Eval("ItemInfoName")) %></a>
-                <%# Eval("CategoryName") %> <%# Eval("DiscountedPrice", "{0:c}") %></li>
+                <%# Server.HtmlEncode((string)Eval("CategoryName")) %> <%# Eval("DiscountedPrice", "{0:c}") %></li>
         </ItemTemplate>
         <FooterTemplate></ul></FooterTemplate>
     </asp:Repeater>
@@ -26,7 +26,7 @@
         <HeaderTemplate><ul class="NewOnsale"></HeaderTemplate>
         <ItemTemplate>
             <li><a href='Detail.aspx?id=<%# Eval("ItemInfoID") %>'><%# Server.HtmlEncode((string)Eval("ItemInfoName")) %></a>
-                <%# Eval("CategoryName") %> <%# Eval("DiscountedPrice", "{0:c}") %></li>
+                <%# Server.HtmlEncode((string)Eval("CategoryName")) %> <%# Eval("DiscountedPrice", "{0:c}") %></li>
         </ItemTemplate>
         <FooterTemplate></ul></FooterTemplate>
     </asp:Repeater>

@@ -38,7 +38,7 @@ namespace BraviRa.Ixletor
             var itemInfoModel = new ItemInfoInIxletorModel(itemInfo);
             //设置页面信息（基本）
             lbItemName.Text = itemInfoModel.ItemInfoName;
-            lbCateName.Text = itemInfoModel.CategoryName;
+            lbCateName.Text = Server.HtmlEncode(itemInfoModel.CategoryName);
            
             IsRecommand.Visible = itemInfoModel.IsRecommanded;
             //具体两价需要根据商品类型指定

@@ -51,7 +51,7 @@ namespace BraviRa.Ixletor
 
                 if (category.CategoryName != null)
                 {
-                    lbCategoryName.Text = category.CategoryName;
+                    lbCategoryName.Text = Server.HtmlEncode(category.CategoryName);
                 }
                 else
                 {

@@ -19,7 +19,7 @@
                 <ItemTemplate>
                     <tr>
                         <td><a href='Detail.aspx?id=<%# Eval("ItemInfoID") %>'><%# Server.HtmlEncode((string)Eval("ItemInfoName")) %></a></td>
-                        <td><%# Eval("CategoryName") %></td>
+                        <td><%# Server.HtmlEncode((string)Eval("CategoryName")) %></td>
                         <td><%# Server.HtmlEncode((string)Eval("Publisher")) %></td>
                         <td><%# Eval("OriginalPrice", "{0:c}") %></td>
                         <td><%# Eval("DiscountedPrice", "{0:c}") %></td>

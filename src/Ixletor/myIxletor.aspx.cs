@@ -89,17 +89,20 @@ namespace BraviRa.Ixletor
             u.RoomNum = StringHelper.getNumFromString(tbRoomNum.Text);
             u.Birthday = StringHelper.getDateTimeFromString(tbBirthDay.Text);
 
+            string notice = "修改成功";
             if (tbNewPassword.Text.Length > 0 && tbNewPassword.Text == tbReNewPassword.Text && tbOldPassword.Text==u.AccountPassword)
             {
                 u.AccountPassword = tbNewPassword.Text;
             }
+            else if (tbNewPassword.Text.Length > 0)
+                notice = "资料已修改，密码未修改：原密码错误或两次输入的新密码不一致";
             userHandler.SubmitChanges();
 
             tbOldPassword.Text = "";
             tbNewPassword.Text = "";
             tbReNewPassword.Text = "";
 
-            lbNotice.Text = "修改成功";
+            lbNotice.Text = notice;
             BindUserDetail();
 
         }

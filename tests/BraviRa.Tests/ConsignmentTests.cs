@@ -60,7 +60,10 @@ namespace BraviRa.Tests
             string name = Data.Unique("数据结构");
             browser.Post(Form(Content, "tbItemName", name, "tbISBN", "978", "CateList", category.CategoryID.ToString(), "tbOriginalPrice", "40"), Content + "btnSubmit");
             Assert.Equal("添加商品详细成功，现在可以继续添加新商品详细", browser.Text("lbNotice"));
+            browser.Post(Form(Content, "tbVersion", "第二版"), Content + "btnSubmit");
+            Assert.Equal("修改成功", browser.Text("lbNotice"));
             ItemInfo added = Query(db => db.ItemInfos.Single(i => i.ItemName == name));
+            Assert.Equal("第二版", added.Version);
             Assert.Equal(40m * SysInfoHandler.GetDefaultFirstPriceRate(), added.FirstPrice);
             Assert.Equal(40m * SysInfoHandler.GetDefaultSecondPriceRate(), added.SecondPrice);
 
@@ -88,8 +91,11 @@ namespace BraviRa.Tests
             Assert.Matches("UserRadioList_0\"[^>]*value=\"" + SysInfoHandler.GetSysInfo().AnonymousUserID + "\"", browser.Html);
             browser.Click("快速添加用户");
             string quick = Data.Unique("快");
-            browser.Post(Form(Picker, "tbUserName", quick, "tbStudentNo", Data.Unique("q"), "tbPhone", "135"), Picker + "btnAddUser");
+            Dictionary<string, string> quickForm = Form(Picker, "tbUserName", quick, "tbStudentNo", Data.Unique("q"), "tbPhone", "135");
+            browser.Post(quickForm, Picker + "btnAddUser");
             Assert.Contains("已选用户<span class='KeyWord'>" + quick, browser.Html);
+            browser.Post(quickForm, Picker + "btnAddUser");
+            Assert.Equal("添加失败：该用户已存在，请查找用户", browser.Text("lbAddNotice"));
             PickSeller(browser, seller);
 
             browser.Post(Form(Wizard, "tbSearch", word), Wizard + "btnSearch");
@@ -111,6 +117,10 @@ namespace BraviRa.Tests
             ItemInfo second = Query(db => db.ItemInfos.Single(i => i.ItemName == word + "下册"));
             browser.PostBack(Wizard + "rblSearchItemInfoList", Form(Wizard, "rblSearchItemInfoList", second.ItemInfoID.ToString()));
             Assert.Equal(second.ItemInfoID.ToString(), browser.Fields()[Content + "hfItemInfoID"]);
+            browser.Post(Form(Wizard, "tbSearch", ""), Wizard + "btnSearch");
+            browser.Post(new Dictionary<string, string>(), browser.NameOfInputWithValue("Next"));
+            Assert.Matches("name=\"" + Regex.Escape(Wizard) + "btnAddItem\"[^>]*disabled", browser.Html);
+            browser.Post(new Dictionary<string, string>(), browser.NameOfInputWithValue("Previous"));
 
             browser.Click("物品");
             browser.Post(Form(Wizard, "tbItemName", word + "台灯", "CateItemList", category.CategoryID.ToString(), "tbItemOriginalPrice", "25"), Wizard + "btnAddItemInfo");

@@ -128,6 +128,12 @@ namespace BraviRa.Tests
             Assert.Equal(0, new CategoryHandler().DelCategory(rootID));
             Assert.Equal(c.CategoryID, new CategoryHandler().DelCategory(c.CategoryID));
             Assert.False(new CategoryHandler().ifSelfExists(c.CategoryID));
+            Assert.Equal(0, new CategoryHandler().DelCategory(c.CategoryID));
+
+            CategoryHandler listing = new CategoryHandler();
+            listing.BindToList(false);
+            listing.AddCategory(new Category { CategoryName = Data.Unique("新"), ParentID = rootID });
+            Assert.Equal(a.CategoryName, Reload(db => db.Categories.Single(x => x.CategoryID == a.CategoryID).CategoryName));
         }
 
         [Fact]
@@ -159,9 +165,12 @@ namespace BraviRa.Tests
             Assert.Equal(1, handler.GetBookingCount(day, null));
 
             ItemInfo info = Data.ItemInfo(Data.Category("统计").CategoryID, "教材", ItemInfoType.SecondBook);
-            Data.Add(new Item { ItemInfoID = info.ItemInfoID, UserID = user.UserID, OrderID = order.OrderID, Status = (int)ItemStatusEnum.PaidMoneyBack, Price = 30m, CostPrice = 20m, AddTime = day, ProcessDate = day });
             Data.Add(new Item { ItemInfoID = info.ItemInfoID, UserID = user.UserID, OrderID = order.OrderID, Status = (int)ItemStatusEnum.SoldOut, Price = 10m, CostPrice = 6m, AddTime = day, ProcessDate = day });
             decimal returned, toReturn, cost, revenue, income;
+            handler.GetMoneyStatistic(day, out returned, out toReturn, out cost, out revenue, out income);
+            Assert.Equal(new[] { 0m, 6m, 6m, 4m, 10m }, new[] { returned, toReturn, cost, revenue, income });
+
+            Data.Add(new Item { ItemInfoID = info.ItemInfoID, UserID = user.UserID, OrderID = order.OrderID, Status = (int)ItemStatusEnum.PaidMoneyBack, Price = 30m, CostPrice = 20m, AddTime = day, ProcessDate = day });
             handler.GetMoneyStatistic(day, out returned, out toReturn, out cost, out revenue, out income);
             Assert.Equal(new[] { 20m, 6m, 26m, 14m, 40m }, new[] { returned, toReturn, cost, revenue, income });
         }

@@ -69,6 +69,9 @@ namespace BraviRa.Tests
             Assert.Equal("添加新用户成功，现在可以继续添加新用户。", browser.Text("lbNotice"));
             int id = int.Parse(browser.Text("lbUserID"));
             Assert.Equal("pw", Stored(id).AccountPassword);
+            browser.Post(Form("tbPhone", "13600000000"), Content + "btnSubmit");
+            Assert.Equal("修改成功", browser.Text("lbNotice"));
+            Assert.Equal("13600000000", Stored(id).Phone);
 
             browser.Get("Admin/UserDetail.aspx");
             browser.Post(Form("tbUserName", "x", "tbAccountName", taken.AccountName), Content + "btnSubmit");
@@ -120,6 +123,7 @@ namespace BraviRa.Tests
             browser.PostBack(radio, new Dictionary<string, string> { { statusList, "-1" }, { radio, "true" } });
             browser.Click("删除", new Dictionary<string, string> { { statusList, "-1" } }, index: 0);
             Assert.Equal("Success. Deleted Item(ID= " + onSale.ItemID + " )", browser.Text("lbNotice"));
+            Assert.Contains("<td>" + BLL.ItemHandler.GetStatusName((int)ItemStatusEnum.Deleted) + "</td>", browser.Html);
             using (BraviRaDataContext db = new BraviRaDataContext())
                 Assert.Equal((int)ItemStatusEnum.Deleted, db.Items.Single(i => i.ItemID == onSale.ItemID).Status);
         }

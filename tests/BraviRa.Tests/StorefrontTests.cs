@@ -31,7 +31,7 @@ namespace BraviRa.Tests
         [Fact]
         public void HomeShowsTheCategoriesAndTheRecommendedAndNewestItems()
         {
-            Category category = Data.Category("首页");
+            Category category = Data.Category("首页<新>");
             ItemInfo info = Data.Add(new ItemInfo { ItemName = Data.Unique("推荐书"), CategoryID = category.CategoryID, ISBN = "1", OriginalPrice = 30m, FirstPrice = 20m, SecondPrice = 12m, IsRecommanded = true });
             Data.Item(info.ItemInfoID, Data.User().UserID, ItemStatusEnum.OnSale);
 
@@ -39,6 +39,8 @@ namespace BraviRa.Tests
             browser.Get("");
             Assert.EndsWith("/Ixletor/Default.aspx", browser.Url.AbsolutePath);
             Assert.Contains("list.aspx?id=" + category.CategoryID + "\">", browser.Html);
+            Assert.Contains("首页&lt;新&gt;", browser.Html);
+            Assert.DoesNotContain("首页<新>", browser.Html);
             Assert.Equal(2, Regex.Matches(browser.Html, "Detail.aspx\\?id=" + info.ItemInfoID + "'>" + info.ItemName).Count);
             Assert.Equal("0", browser.Text("lbItemCountInCart"));
         }
@@ -176,8 +178,9 @@ namespace BraviRa.Tests
             Assert.Contains("未处理新预约", browser.Html);
 
             browser.Post(new Dictionary<string, string> { { Content + "tbPhone", "13900000000" }, { Content + "tbOldPassword", "wrong" }, { Content + "tbNewPassword", "new" }, { Content + "tbReNewPassword", "new" } }, Content + "btnUserDetailSubmit");
-            Assert.Equal("修改成功", browser.Text("lbNotice"));
+            Assert.Equal("资料已修改，密码未修改：原密码错误或两次输入的新密码不一致", browser.Text("lbNotice"));
             browser.Post(new Dictionary<string, string> { { Content + "tbOldPassword", "pw" }, { Content + "tbNewPassword", "new" }, { Content + "tbReNewPassword", "other" } }, Content + "btnUserDetailSubmit");
+            Assert.Equal("资料已修改，密码未修改：原密码错误或两次输入的新密码不一致", browser.Text("lbNotice"));
             using (BraviRaDataContext db = new BraviRaDataContext())
             {
                 User saved = db.Users.Single(u => u.UserID == user.UserID);
@@ -185,6 +188,7 @@ namespace BraviRa.Tests
                 Assert.Equal("pw", saved.AccountPassword);
             }
             browser.Post(new Dictionary<string, string> { { Content + "tbOldPassword", "pw" }, { Content + "tbNewPassword", "new" }, { Content + "tbReNewPassword", "new" } }, Content + "btnUserDetailSubmit");
+            Assert.Equal("修改成功", browser.Text("lbNotice"));
             using (BraviRaDataContext db = new BraviRaDataContext())
                 Assert.Equal("new", db.Users.Single(u => u.UserID == user.UserID).AccountPassword);
 

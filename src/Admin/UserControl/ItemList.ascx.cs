@@ -122,7 +122,7 @@ namespace BraviRa.Admin.UserControl
                 lbNotice.Text = "Success. Deleted Item(ID= " + itemId.ToString() +" )";
             else
                 lbNotice.Text = "Only the Items can be delete whose Item.Status==(int)ItemStatusEnum.OnSale";
-
+            BindData();
         }
 //过滤器
         protected void RadioButtonList_SelectedIndexChanged(object sender, EventArgs e)

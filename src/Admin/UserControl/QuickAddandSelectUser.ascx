@@ -4,7 +4,8 @@
     <p>姓名：<asp:TextBox ID="tbUserName" runat="server" />
        学号：<asp:TextBox ID="tbStudentNo" runat="server" />
        电话：<asp:TextBox ID="tbPhone" runat="server" />
-       <asp:Button ID="btnAddUser" runat="server" Text="添加" OnClick="btnAddUser_Click" CausesValidation="false" /></p>
+       <asp:Button ID="btnAddUser" runat="server" Text="添加" OnClick="btnAddUser_Click" CausesValidation="false" />
+       <asp:Label ID="lbAddNotice" runat="server" EnableViewState="false" /></p>
 </asp:Panel>
 <asp:LinkButton ID="LinkButtonQuickAdd" runat="server" OnClick="LinkButtonQuickAdd_Click" CausesValidation="false">快速添加用户</asp:LinkButton>
 <p>查找用户：<asp:TextBox ID="tbUserSearch" runat="server" AutoPostBack="true" OnTextChanged="tbUserSearch_TextChanged" /></p>

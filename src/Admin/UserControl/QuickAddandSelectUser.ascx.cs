@@ -70,7 +70,10 @@ namespace BraviRa.Admin.UserControl
         Phone = tbPhone.Text.Trim()
       };
       int userID = userHandler.InsertUser(user);
-      ConfirmUser(userID);
+      if (userID > 0)
+        ConfirmUser(userID);
+      else
+        lbAddNotice.Text = "添加失败：该用户已存在，请查找用户";
     }
     protected void UserRadioList_SelectedIndexChanged(object sender, EventArgs e)
     {

@@ -8,6 +8,7 @@ namespace BraviRa.Admin.UserControl
     protected global::System.Web.UI.WebControls.TextBox tbStudentNo;
     protected global::System.Web.UI.WebControls.TextBox tbPhone;
     protected global::System.Web.UI.WebControls.Button btnAddUser;
+    protected global::System.Web.UI.WebControls.Label lbAddNotice;
     protected global::System.Web.UI.WebControls.LinkButton LinkButtonQuickAdd;
     protected global::System.Web.UI.WebControls.TextBox tbUserSearch;
     protected global::System.Web.UI.WebControls.RadioButtonList UserRadioList;
