@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/Admin/Admin.Master" AutoEventWireup="true" CodeBehind="ItemInfoManage.cs" Inherits="BraviRa.Admin.ItemInfoManage" Title="商品目录" %>
+<%@ Page Language="C#" MasterPageFile="~/Admin/Admin.Master" AutoEventWireup="true" CodeBehind="ItemInfoManage.aspx.cs" Inherits="BraviRa.Admin.ItemInfoManage" Title="商品目录" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:LinkButton ID="SearchByKeyWord" runat="server" OnClick="SearchByKeyWord_Click">关键词查找</asp:LinkButton>
     <asp:LinkButton ID="SearchByCate" runat="server" OnClick="SerachByCate_Click">按分类查找</asp:LinkButton>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/Admin/Admin.Master" AutoEventWireup="true" CodeBehind="ProcessAddItem.apsx.cs" Inherits="BraviRa.Admin.ProcessAddItem" Title="收货寄卖" %>
+<%@ Page Language="C#" MasterPageFile="~/Admin/Admin.Master" AutoEventWireup="true" CodeBehind="ProcessAddItem.aspx.cs" Inherits="BraviRa.Admin.ProcessAddItem" Title="收货寄卖" %>
 <%@ Register TagPrefix="uc" TagName="QuickAddandSelectUser" Src="~/Admin/UserControl/QuickAddandSelectUser.ascx" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <p><asp:Label ID="lbUserInfo" runat="server" /></p>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/Ixletor/Ixletor.Master" AutoEventWireup="true" CodeBehind="myIxletor.aspx.cs" Inherits="BraviRa.Ixletor.MyIxletor" Title="我的淘淘" %>
+<%@ Page Language="C#" MasterPageFile="~/Ixletor/Ixletor.Master" AutoEventWireup="true" CodeBehind="MyIxletor.aspx.cs" Inherits="BraviRa.Ixletor.MyIxletor" Title="我的淘淘" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <ajaxToolkit:TabContainer ID="TabContainer1" runat="server">
         <ajaxToolkit:TabPanel ID="TabPanelUserDetail" runat="server" HeaderText="我的资料">
