@@ -39,7 +39,7 @@ namespace BraviRa.Admin
 
             foreach (RepeaterItem ri in Repeater1.Items)
             {
-                // Only checked rows are collected; checkboxes on rows whose status is not 0 were
+                // Only checked rows are collected; checkboxes on rows that are not on sale were
                 // disabled when bound.
                 if ((ri.FindControl("CheckBoxSelect") as CheckBox).Checked)
                 {
@@ -90,8 +90,8 @@ namespace BraviRa.Admin
         #region Handler
         protected void Repeater1_OnItemDataBound(object sender, RepeaterItemEventArgs e)
         {
-            // Rows with a nonzero ItemStatusID cannot be selected for return.
-            if (e.Item.DataItem != null && ((ItemInCartModel)e.Item.DataItem).ItemStatusID != 0)
+            // Rows that are not on sale cannot be selected for return.
+            if (e.Item.DataItem != null && ((ItemInCartModel)e.Item.DataItem).ItemStatusID != (int)ItemStatusEnum.OnSale)
             {
                 (e.Item.FindControl("CheckBoxSelect") as CheckBox).Enabled = false;
             }

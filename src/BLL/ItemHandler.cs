@@ -50,14 +50,10 @@ namespace BraviRa.BLL
                 return false;
         }
 
-        /// <summary>
-        /// This compares Status with the literal 0, not with an ItemStatusEnum member, so it
-        /// depends on how the enum's values are numbered.
-        /// </summary>
         public bool IfItemCanbeAddToOrder(int itemID)
         {
             Item item = GetItemEntityByID(itemID);
-            if(item!=null && item.Status == 0)
+            if(item!=null && item.Status == (int)ItemStatusEnum.OnSale)
             {
                 return true;
             }

@@ -343,7 +343,7 @@ namespace BraviRa.BLL
                 // descending order, then recommended first, then by number of copies.
                 result = db.ItemInfos.Where(i =>(i.CategoryID==categoryID||i.Category.ParentID==categoryID)&& i.ItemName.Contains(searchQuery)).OrderByDescending(i => i.CategoryID).ThenByDescending(i => i.IsRecommanded).ThenByDescending(i => i.Items.Count);
             }
-            // This filter is applied after ordering and still keeps that order. Type-mellevoBook
+            // This filter is applied after ordering and still keeps that order. SecondItem
             // records stay only while at least one copy is on sale; SecondBook records stay
             // whatever their copies' status. Records of any other type are always dropped.
             result = result.Where(i => (i.Type == (int)ItemInfoType.SecondItem && i.Items.Where(item => item.Status == (int)ItemStatusEnum.OnSale).Count() > 0) || i.Type == (int)ItemInfoType.SecondBook);

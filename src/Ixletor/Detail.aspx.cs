@@ -56,9 +56,9 @@ namespace BraviRa.Ixletor
                 EnoughInventory.Visible = false;
                 NonInventory.Visible = true;
             }
-            // For type 0 the saving is original minus discounted price: 30.00 and 12.50 show a
+            // For a book the saving is original minus discounted price: 30.00 and 12.50 show a
             // saving of 17.50.
-            if (itemInfo.Type == 0)//课本
+            if (itemInfo.Type == (int)ItemInfoType.SecondBook)//课本
             {
                 //显示原价
                 lbOriginalPrice.Text = "原价：" + String.Format("{0:c}", itemInfoModel.OriginalPrice);
@@ -68,9 +68,9 @@ namespace BraviRa.Ixletor
                 lbSecondPrice.Text = "淘淘二手价：" + String.Format("{0:c}", itemInfoModel.DiscountedPrice) + "　（为您节省了" + String.Format("{0:c}", itemInfoModel.OriginalPrice - itemInfoModel.DiscountedPrice) + "）";
                 pnlStockInfo.Visible = true;
             }
-            // Types other than 0 and 1 set no price label and leave both panels at their markup
-            // defaults.
-            if (itemInfo.Type == 1)// 普通商品
+            // Types other than SecondBook and SecondItem set no price label and leave both panels at
+            // their markup defaults.
+            if (itemInfo.Type == (int)ItemInfoType.SecondItem)// 普通商品
             {
                 //显示现价
                 lbSecondPrice.Text = "淘淘二手价：" + String.Format("{0:c}", itemInfoModel.DiscountedPrice);
@@ -85,7 +85,7 @@ namespace BraviRa.Ixletor
             else
             { lbRemarks.Text = "暂无"; }
             //若商品是课本,显示课本信息
-            if (itemInfo.Type == 0)
+            if (itemInfo.Type == (int)ItemInfoType.SecondBook)
             {
                 tblBookInfo.Visible = true;
                 lbISBN.Text = itemInfo.ISBN;
@@ -94,7 +94,7 @@ namespace BraviRa.Ixletor
                 lbVersion.Text = itemInfo.Version;
             }
             //若商品是一般商品，隐藏课本信息
-            if (itemInfo.Type == 1)
+            if (itemInfo.Type == (int)ItemInfoType.SecondItem)
             {
                 tblBookInfo.Visible = false;
             }

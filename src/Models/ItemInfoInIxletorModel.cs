@@ -25,13 +25,13 @@ namespace BraviRa.Models {
             // 2.36.
             DiscountedPrice = Decimal.Round(itemInfo.SecondPrice, 2);
             ItemInfoName = itemInfo.ItemName;
-            // Only units with Status 0 are counted, so units reserved by bookings are excluded.
-            Quantity = itemInfo.Items.Where(i => i.Status == 0).Count();
+            // Only units on sale are counted; units in orders, sold or given back are not.
+            Quantity = itemInfo.Items.Where(i => i.Status == (int)ItemStatusEnum.OnSale).Count();
             OriginalPrice = itemInfo.OriginalPrice;
-            // Only bookings with Status 0 or 1 count; with no matching rows the sum is 0.
+            // Only new and checked bookings count; with no matching rows the sum is 0.
             BookedQuantity = itemInfo
                 .Booking_ItemInfos
-                .Where(b => b.Booking.Status == 1 || b.Booking.Status == 0)
+                .Where(b => b.Booking.Status == (int)BookingStatusEnum.Checked || b.Booking.Status == (int)BookingStatusEnum.NewlyBooked)
                 .Select(b => b.Quantity)
                 .Sum();
             Type = itemInfo.Type;
