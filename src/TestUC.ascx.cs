@@ -10,14 +10,14 @@ namespace BraviRa
 {
     public partial class TestUC : System.Web.UI.UserControl
     {
-        private string dh;
+        private string text;
         /// <summary>
         /// The value is held in a plain field, so it does not survive a postback.
         /// </summary>
         public string Text
         {
-            get { return dh; }
-            set { dh = value; }
+            get { return text; }
+            set { text = value; }
         }
         protected void Page_Load(object sender, EventArgs e)
         {

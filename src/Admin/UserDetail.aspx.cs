@@ -89,8 +89,8 @@ namespace BraviRa.Admin
                 int userID;
                 int.TryParse(lbUserID.Text, out userID);
                 u.UserID = userID;
-                int rowaffected = userHandler.UpdateUserDetail(u);
-                if (userID == rowaffected)
+                int result = userHandler.UpdateUserDetail(u);
+                if (userID == result)
                 {
                     lbNotice.Text = "修改成功";
                 }
@@ -121,20 +121,20 @@ namespace BraviRa.Admin
 
         protected void BindData()
         {
-            string q = "";
-            if (this.lbUserID.Text != "") q = this.lbUserID.Text;
-            else q = Request.QueryString[QueryName];
-            if (q == "添加用户信息" || string.IsNullOrEmpty(q))
+            string userID = "";
+            if (this.lbUserID.Text != "") userID = this.lbUserID.Text;
+            else userID = Request.QueryString[QueryName];
+            if (userID == "添加用户信息" || string.IsNullOrEmpty(userID))
             {
                 this.BindNullData();
                 this.lbActionInfo.Text = "添加用户信息";
             }
             else
             {
-                int qq;
-                int.TryParse(q, out qq);
+                int id;
+                int.TryParse(userID, out id);
 
-                User activeUser = userHandler.GetUserByID(qq);
+                User activeUser = userHandler.GetUserByID(id);
                 if (activeUser != null)
                 {
                     this.lbActionInfo.Text = "修改用户信息";

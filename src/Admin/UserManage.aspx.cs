@@ -69,9 +69,9 @@ namespace BraviRa.Admin
 
         protected void UserListView_OnItemDeleting(object sender, ListViewDeleteEventArgs e)
         {
-            int u = (int)UserListView.DataKeys[e.ItemIndex].Value;
-            int v = userHandler.DeleteUser(u);
-            if (v == u)
+            int userID = (int)UserListView.DataKeys[e.ItemIndex].Value;
+            int result = userHandler.DeleteUser(userID);
+            if (result == userID)
                 BindData();
             else lbNotice.Text = "用户删除错误，请先行确认此用户无订单无物品在库。";
         }

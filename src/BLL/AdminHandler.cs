@@ -44,9 +44,9 @@ namespace BraviRa.BLL
         // 根据ID取得管理员实体
         public Admin GetAdminByID(int adminID)
         {
-            Admin adminStyle = db.Admins.Where(a => a.AdminID == adminID).Single();
+            Admin admin = db.Admins.Where(a => a.AdminID == adminID).Single();
 
-            return adminStyle;
+            return admin;
         }
 
         // 返回管理员名字

@@ -42,14 +42,14 @@ namespace BraviRa.BLL
             BraviRaDataContext db = new BraviRaDataContext();
 
             //Read the ID of the user matching the given name and password from database
-            var thisUser = (from u in db.Users
+            var userID = (from u in db.Users
                       where u.AccountPassword == accountPwd && u.AccountName == accountName
                       select u.UserID).SingleOrDefault();
 
-            if (thisUser > 0)
-                PushCookie(thisUser, cookieSaveDays);
+            if (userID > 0)
+                PushCookie(userID, cookieSaveDays);
 
-            return thisUser;
+            return userID;
         }
 
         //用户退出

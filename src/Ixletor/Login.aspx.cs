@@ -13,7 +13,7 @@ namespace BraviRa.Ixletor
         }
         protected void btnLogin_Click(object sender, EventArgs e)
         {
-            string str=Request.QueryString["path"];
+            string path=Request.QueryString["path"];
             int days;
             if (checkBoxSaveCookie.Checked)
                 days = 7;
@@ -30,9 +30,9 @@ namespace BraviRa.Ixletor
                 default:
                     // Only local paths are followed, so the "path" query value cannot send the
                     // user to another site.
-                    if (str != null && IsLocalUrl(str))
+                    if (path != null && IsLocalUrl(path))
                     {
-                        Response.Redirect(str);
+                        Response.Redirect(path);
                     }
                     else
                     {

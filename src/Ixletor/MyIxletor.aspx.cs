@@ -22,10 +22,10 @@ namespace BraviRa.Ixletor
         {
             get
             {
-                int i = UserVerifier.GetCurrentUserID();
-                if (i == 0)
+                int userID = UserVerifier.GetCurrentUserID();
+                if (userID == 0)
                     Response.Redirect("~/Ixletor/Register.aspx?action=login&path=MyIxleTor.aspx");
-                return i;
+                return userID;
             }
         }
 

@@ -25,10 +25,10 @@ namespace BraviRa.Ixletor
                 StudentsNo = tbStudentsNo.Text,
             };
             BLL.UserHandler handler = new BLL.UserHandler();
-            int count = handler.ForeRegisterUser(user);
-            // Only a positive count counts as success; zero or less keeps the page and shows the
+            int userID = handler.ForeRegisterUser(user);
+            // Only a positive user ID counts as success; zero or less keeps the page and shows the
             // notice.
-            if (count > 0)
+            if (userID > 0)
             {
                 // Sign-in must come before Redirect, because Redirect ends the response and
                 // nothing after it runs.
