@@ -19,9 +19,8 @@ namespace BraviRa.Admin
             //获取库存商品信息
             List<StorageInfo> ReadyItems = GetStorageInfo();
             DataSet ds = new DataSet();
-            DataTable dt = new DataTable();
             //库存信息转化为DataTable
-            dt = this.ConvertToDataTable<StorageInfo>(ReadyItems);
+            DataTable dt = this.ConvertToDataTable<StorageInfo>(ReadyItems);
             // With no stock rows the converter returns null, and an empty DataSet is written
             // instead.
             if (dt != null)

@@ -175,7 +175,7 @@ namespace BraviRa.Admin
                     // With no match the panel is opened and emptied for a new book entry. An
                     // earlier hfItemInfoID value is kept.
                     this.PanelBookInfo.Enabled = true;
-                    PageHelper.ClearControls((this.PanelBookInfo));
+                    PageHelper.ClearControls(this.PanelBookInfo);
                     lbNoticeItemInfo.Text = "没有找到相关信息，请添加。";
                 }
 

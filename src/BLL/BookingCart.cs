@@ -105,7 +105,7 @@ namespace BraviRa.BLL
                 ItemCountInCart -= Cart[itemInfoID];
                 // Removing a type with 3 units at 2.50 lowers the count by 3 and the total by
                 // 7.50.
-                TotalPriceInCart -= unitPrice * (decimal)Cart[itemInfoID];
+                TotalPriceInCart -= unitPrice * Cart[itemInfoID];
                 Cart.Remove(itemInfoID);
             }
         }

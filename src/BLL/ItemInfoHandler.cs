@@ -236,10 +236,9 @@ namespace BraviRa.BLL
         /// <returns></returns>
         public int GetItemsCount(int itemInfoID)
         {
-            int itemsCount = 0;
             // This counts copies of every status, unlike GetOnSaleItemsQuantity. An unknown ID
             // gives 0.
-            itemsCount = db.ItemInfos.Where(i => i.ItemInfoID == itemInfoID).SelectMany(i => i.Items).Count();
+            int itemsCount = db.ItemInfos.Where(i => i.ItemInfoID == itemInfoID).SelectMany(i => i.Items).Count();
             return itemsCount;
         }
 
@@ -250,9 +249,8 @@ namespace BraviRa.BLL
         /// <returns></returns>
         public int GetItemsCount(string ISBN)//by ISBN
         {
-            int itemsCount = 0;
             // If several records ever shared this ISBN, their copies would all be summed.
-            itemsCount = db.ItemInfos.Where(i => i.ISBN == ISBN).SelectMany(i => i.Items).Count();
+            int itemsCount = db.ItemInfos.Where(i => i.ISBN == ISBN).SelectMany(i => i.Items).Count();
             return itemsCount;
         }
 

@@ -42,9 +42,7 @@ namespace BraviRa.Components
             w.Flush();
             w.Close();
 
-            string fString = Encoding.UTF8.GetString(stream.ToArray());
-
-            return fString;
+            return Encoding.UTF8.GetString(stream.ToArray());
         }
     }
 }

@@ -68,7 +68,7 @@ namespace BraviRa.Ixletor
         protected void GetCategoryList()//得到分类列表菜单
         {
             CategoryHandler handler = new CategoryHandler();
-            ltCategoryList.Text = handler.GetIxletorCateListHTML(); ;
+            ltCategoryList.Text = handler.GetIxletorCateListHTML();
         }
 
         protected void BindCartInfo()//得到购物车信息

@@ -101,10 +101,9 @@ namespace BraviRa.Admin.UserControl
       // selection.
       hfUserID.Value = userID.ToString();
       Label label = (Label)Page.Master.FindControl("ContentPlaceHolder1").FindControl("lbUserInfo");
-      string temp = "已选用户<span class='KeyWord'>" + HttpUtility.HtmlEncode(user.UserName)
+      label.Text = "已选用户<span class='KeyWord'>" + HttpUtility.HtmlEncode(user.UserName)
         + "</span>（<span class='KeyWord'>" + HttpUtility.HtmlEncode(user.StudentsNo)
         + "</span>）";
-      label.Text = temp;
     }
 
     protected void LinkButtonQuickAdd_Click(object sender, EventArgs e)
