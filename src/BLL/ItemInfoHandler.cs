@@ -29,7 +29,7 @@ namespace BraviRa.BLL
         /// <summary>
         /// 输入书籍ID，返回在售数量
         /// </summary>
-        /// <param name="itemInfo"></param>
+        /// <param name="itemInfoID"></param>
         /// <returns></returns>
         public int GetOnSaleItemsQuantity(int itemInfoID)
         {
@@ -162,7 +162,7 @@ namespace BraviRa.BLL
         /// <summary>
         /// 更新二手书信息，成功返回正数ID，失败返回0
         /// </summary>
-        /// <param name="itemInfo"></param>
+        /// <param name="updatedItemInfo"></param>
         /// <returns></returns>
         public int UpdateItemInfo(ItemInfo updatedItemInfo)
         {
@@ -192,7 +192,7 @@ namespace BraviRa.BLL
         /// <summary>
         /// 删除二手书，通过ID
         /// </summary>
-        /// <param name="itemID"></param>
+        /// <param name="itemInfoID"></param>
         /// <returns></returns>
         public int DelItemInfoByID(int itemInfoID)
         {
